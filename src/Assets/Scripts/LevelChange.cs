@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LevelChange : MonoBehaviour {
+    public void ChangeLevel()
+    {
+        SceneManager.LoadScene(2);
+    }
+}
