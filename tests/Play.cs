@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Loads a scene through the example's builders and runs frames, as the example does.
+static class Play {
+    public const float Frame = 1 / 30f;
+
+    public static void Load(int scene) {
+        Engine.BuildScene = Scenes.Build;
+        Input.SetMouse(new Vector3(0, 0, 0), false);
+        SceneManager.LoadScene(scene);
+        Engine.Step(Frame);
+    }
+
+    public static void Run(float seconds) {
+        for (int i = 0; i < seconds / Frame; i++) Engine.Step(Frame);
+    }
+}
