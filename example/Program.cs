@@ -36,9 +36,45 @@ public static class Program {
         Console.WriteLine($"menu camera turned to y {Camera.main.transform.rotation.y:0.00}");
         Scenes.levelChange.ChangeLevel();
         Engine.Step(Frame);
+
+        GameManager game = Scenes.game;
+        Console.WriteLine("the player aims at the nearest zombie and holds the mouse");
+        while (!game.upgradeGUI.activeSelf) {
+            GameObject target = GameObject.FindGameObjectsWithTag("Zombi").Where(z => !z.GetComponent<ZombieClass>().dead)
+                .OrderBy(z => z.transform.position.x).FirstOrDefault();
+            Input.SetMouse(target == null ? new Vector3(0, 0, 0) : Camera.main.WorldToScreenPoint(target.transform.position), target != null);
+            Run(Frame, 1);
+        }
+        Input.SetMouse(new Vector3(0, 0, 0), false);
+        for (int i = 0; i < 6; i++) {
+            Input.PressKey(KeyCode.K);
+            Engine.Step(Frame);
+        }
+        Console.WriteLine("key K pressed 6 times");
+        Hud();
+        Console.WriteLine("wave cleared: upgrade screen " + game.upgradeGUI.activeSelf + ", banner " + admob.Admob.Instance().banner);
+        foreach (string button in new[] { "Weapons", "Tec9", "Ammo", "Powerups", "BiggerClip", "FasterReload", "Damage", "Warning", "Barricades", "Varil", "M249", "M249", "Warning", "Done" }) {
+            Scenes.gui.ButtonClick(button);
+            Console.WriteLine($"clicked {button}: {game.money} $, {game.experience} XP, warning shown: {Scenes.gui.warningObject.activeSelf}");
+        }
+        Console.WriteLine("the player stops shooting");
+        while (!game.gameOverGUI.activeSelf) Run(Frame, 1);
+        Console.WriteLine($"game over: game-over screen {game.gameOverGUI.activeSelf}, in-game GUI {game.inGameGUI.activeSelf}");
+        Run(1, 1);
+        game.Restart();
+        Engine.Step(Frame);
     }
 
-    static void Run(float seconds) {
-        for (int i = 0; i < seconds / Frame; i++) Engine.Step(Frame);
+    static void Hud() {
+        Console.WriteLine($"t={Time.time:0.0}s wave {Scenes.game.waveText.text}, ammo {Scenes.game.ammoText.text}, {Scenes.gui.moneyText.text}, {Scenes.gui.expText.text}, " +
+            $"barricade {Scenes.game.healthBar.value:0}/{Scenes.game.healthBar.maxValue:0}, zombies {GameObject.FindGameObjectsWithTag("Zombi").Length}");
+    }
+
+    // Runs frames, printing the HUD every `every` seconds.
+    static void Run(float seconds, float every = 0) {
+        for (int i = 0; i < seconds / Frame; i++) {
+            Engine.Step(Frame);
+            if (every > 0 && Time.time % every < Frame) Hud();
+        }
     }
 }

@@ -107,7 +107,7 @@ public class GameManager : MonoBehaviour {
 		if (Setting.soundVolume != 0)
 		{
 			GetComponent<AudioSource>().pitch = Random.Range(0.9f, 1.1f);
-			GetComponent<AudioSource>().volume = Setting.soundVolume;
+			GetComponent<AudioSource>().volume = Setting.soundVolume / 100;
 			GetComponent<AudioSource>().Play();
 		}
 	}
