@@ -135,6 +135,7 @@ public static class Scenes {
         karakter.sirt = Make("Sirt", karakter.transform);
         karakter.silahPos1 = Make("silahPos1", karakter.sirt.transform);
         GameObject bullet = Make<Bullet>("Bullet", prefabs).gameObject;
+        bullet.tag = "Bullet";
         Make("Fire trail", bullet.transform);
         Make("Trail", bullet.transform);
         AudioClip shot = new AudioClip { name = "shot", length = 0.2f }, reload = new AudioClip { name = "reload", length = 1.5f };
