@@ -1,12 +1,9 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class GameTests {
-    static GameManager Game => Scenes.game;
-    static BarricadeClass Barricade => Game.barricade.GetComponent<BarricadeClass>();
-    public static ZombieClass[] Zombies() => GameObject.FindGameObjectsWithTag("Zombi").Select(z => z.GetComponent<ZombieClass>()).ToArray();
-
     static ZombieClass Prefab(ZombieClass z) =>
         new[] { Game.zombiPrefab1, Game.zombiPrefab2, Game.zombiPrefab3 }.First(p => z.name == p.name + "(Clone)").GetComponent<ZombieClass>();
 

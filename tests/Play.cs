@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -7,6 +8,13 @@ using Xunit;
 // Loads a scene through the example's builders and runs frames, as the example does.
 static class Play {
     public const float Frame = 1 / 30f;
+
+    // What the game scene's tests look at.
+    public static GameManager Game => Scenes.game;
+    public static GUIManager Gui => Scenes.gui;
+    public static BarricadeClass Barricade => Game.barricade.GetComponent<BarricadeClass>();
+    public static CharacterClass Karakter => GameObject.Find("Karakter").GetComponent<CharacterClass>();
+    public static ZombieClass[] Zombies() => GameObject.FindGameObjectsWithTag("Zombi").Select(z => z.GetComponent<ZombieClass>()).ToArray();
 
     public static void Load(int scene) {
         Engine.BuildScene = Scenes.Build;

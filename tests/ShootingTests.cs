@@ -1,11 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ShootingTests {
-    static GameManager Game => Scenes.game;
-    static CharacterClass Karakter => GameObject.Find("Karakter").GetComponent<CharacterClass>();
-    static WeaponClass Gun(int i) => Scenes.gui.gunsSpawned[i].GetComponent<WeaponClass>();
+    static WeaponClass Gun(int i) => Gui.gunsSpawned[i].GetComponent<WeaponClass>();
 
     // The player holds the mouse on the zombie for some frames, then lets go.
     static void Hold(ZombieClass z, int frames) {
@@ -19,7 +18,7 @@ public class ShootingTests {
     static ZombieClass OnlyZombie() {
         Play.Load(2);
         Game.maxWave = 1;
-        return GameTests.Zombies()[0];
+        return Zombies()[0];
     }
 
     [Fact]
@@ -49,7 +48,7 @@ public class ShootingTests {
     public void ShotgunFiresThreePelletsHurtsTheOthersAndReloads() {
         Play.Load(2);
         Play.Run(2.1f);
-        (ZombieClass aimed, ZombieClass other) = (GameTests.Zombies()[0], GameTests.Zombies()[1]);
+        (ZombieClass aimed, ZombieClass other) = (Zombies()[0], Zombies()[1]);
         Scenes.gui.gunsSpawned[6].SetActive(false);
         Scenes.gui.gunsSpawned[2].SetActive(true);
         Engine.Step(Play.Frame);
@@ -93,7 +92,7 @@ public class ShootingTests {
         Assert.True(z.transform.GetChild(0).GetChild(0).gameObject.activeSelf);
         Assert.Equal((money, z.damage), (Game.money, Game.experience));
         Play.Run(2.1f);
-        Assert.Empty(GameTests.Zombies());
+        Assert.Empty(Zombies());
         Assert.Equal(0, GameObject.Find("HealthSliders").transform.childCount);
     }
 

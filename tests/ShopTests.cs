@@ -2,19 +2,16 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ShopTests {
-    static GameManager Game => Scenes.game;
-    static GUIManager Gui => Scenes.gui;
-    static BarricadeClass Barricade => Game.barricade.GetComponent<BarricadeClass>();
-    static CharacterClass Karakter => GameObject.Find("Karakter").GetComponent<CharacterClass>();
     static bool Interactable(GameObject button) => button.GetComponent<Button>().interactable;
 
     [Fact]
     public void ClearedWaveOpensTheUpgradeScreenAndDoneStartsTheNext() {
         Play.Load(2);
         Game.maxWave = 1;
-        GameTests.Zombies()[0].Damage(1000);
+        Zombies()[0].Damage(1000);
         WeaponClass gun = Gui.gunsSpawned[6].GetComponent<WeaponClass>();
         gun.clippedAmmo = 3;
         Play.Run(2.1f);
@@ -23,7 +20,7 @@ public class ShopTests {
         Assert.Equal(12, gun.clippedAmmo);
         Gui.ButtonClick("Done");
         Assert.Equal((null, false, true), (admob.Admob.Instance().banner, Game.upgradeGUI.activeSelf, Game.inGameGUI.activeSelf));
-        Assert.Single(GameTests.Zombies());
+        Assert.Single(Zombies());
     }
 
     [Fact]
