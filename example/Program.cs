@@ -33,7 +33,8 @@ public static class Program {
         Console.WriteLine($"saved: sound {Setting.soundVolume}, music {Setting.musicVolume}, language {Setting.lang}, quality {QualitySettings.GetQualityLevel()}, panel open: {setting.settingsPanel.activeSelf}");
         Console.WriteLine("menu: " + string.Join(" | ", texts.Select(t => t.text.Replace("\n", "\\n"))));
         Run(2);
-        Console.WriteLine($"menu camera turned to y {Camera.main.transform.rotation.y:0.00}");
+        Vector3 look = Camera.main.transform.forward;
+        Console.WriteLine($"menu camera turned {Math.Atan2(look.x, look.z) * 180 / Math.PI:0.00} degrees about y");
         Scenes.levelChange.ChangeLevel();
         Engine.Step(Frame);
 

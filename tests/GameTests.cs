@@ -26,6 +26,14 @@ public class GameTests {
     }
 
     [Fact]
+    public void LaterWavesSpawnAllThreeKindsOfZombie() {
+        Play.Load(2);
+        (Game.wave, Game.maxWave, Game.coolDown) = (110, 40, 0.1f);
+        Play.Run(3);
+        Assert.Equal(new[] { "Zombi1", "Zombi2", "Zombi3" }, Zombies().Select(z => Prefab(z).name).Distinct().OrderBy(n => n));
+    }
+
+    [Fact]
     public void ZombieWalksToTheBarricadeAndHitsItInALoop() {
         Play.Load(2);
         Game.maxWave = 1;

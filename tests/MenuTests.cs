@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -52,15 +53,19 @@ public class MenuTests {
         Assert.Equal(new[] { "Spielen", "Einstellungen", "Speichern\nund schließen" }, Texts());
     }
 
+    // Degrees the camera looks to the right of straight ahead.
+    static float Turned(Transform cam) => (float)(Math.Atan2(cam.forward.x, cam.forward.z) * 180 / Math.PI);
+
     [Fact]
     public void MenuCameraTurnsTowardsFifteen() {
         Play.Load(1);
         Transform cam = Camera.main.transform;
         Play.Run(0.5f);
-        float y = cam.rotation.y;
+        float y = Turned(cam);
         Play.Run(0.5f);
-        Assert.InRange(y, 1f, cam.rotation.y - 1f);
-        Assert.True(cam.rotation.y < 15f);
+        Assert.InRange(y, 1f, Turned(cam) - 1f);
+        Assert.True(Turned(cam) < 15f);
+        Assert.Equal(0f, cam.forward.y, 4);
     }
 
     [Fact]

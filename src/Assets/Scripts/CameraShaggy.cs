@@ -12,7 +12,7 @@ public class CameraShaggy : MonoBehaviour {
 	void Update () {
         if (don){
             donus = Mathf.Lerp(donus, 15.0f, Time.deltaTime);
-            transform.rotation = new Quaternion(0.0f, donus, 0.0f, Quaternion.identity.w);
+            transform.rotation = Quaternion.Euler(0.0f, donus, 0.0f);
         }
 	}
 }

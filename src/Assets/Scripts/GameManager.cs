@@ -31,7 +31,7 @@ public class GameManager : MonoBehaviour {
 			float zzombi = wave / 10;
 			if(zzombi > 11)
 				zzombi = 11;
-			float randZombi = Random.Range(zzombi, 15);
+			float randZombi = (int)Random.Range(zzombi, 15);
 			if (randZombi < 12)
 			{
 				Instantiate(zombiPrefab1, zombiSpawn.transform.position, Quaternion.identity);

@@ -97,10 +97,10 @@ public class WeaponClass : MonoBehaviour
                     StartCoroutine(ShootCooldown(fireRate));
                 }
                 StartCoroutine(Muzzle());
+                GameObject.Find("Karakter").GetComponent<CharacterClass>().ShootAnim();
             
                 if(Setting.soundVolume != 0){
                     GameObject.Find("Karakter").GetComponent<AudioSource>().volume = Setting.soundVolume/100;
-                    GameObject.Find("Karakter").GetComponent<CharacterClass>().ShootAnim();
                     GameObject.Find("Karakter").GetComponent<AudioSource>().clip = shotSound;
                     GameObject.Find("Karakter").GetComponent<AudioSource>().Play();
                 }
