@@ -28,10 +28,10 @@ public class GameManager : MonoBehaviour {
 	{
 		if (gameState)
 		{
-			float zzombi = wave / 10;
-			if(zzombi > 11)
-				zzombi = 11;
-			float randZombi = (int)Random.Range(zzombi, 15);
+			float minZombi = wave / 10;
+			if(minZombi > 11)
+				minZombi = 11;
+			float randZombi = (int)Random.Range(minZombi, 15);
 			if (randZombi < 12)
 			{
 				Instantiate(zombiPrefab1, zombiSpawn.transform.position, Quaternion.identity);
