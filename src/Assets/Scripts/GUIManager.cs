@@ -22,7 +22,7 @@ public class GUIManager : MonoBehaviour {
 		{
 			if (zombi.GetComponent<ZombieClass>().healthBar == null)
 			{
-				GameObject hb = Instantiate(slider) as GameObject;
+				GameObject hb = Instantiate(slider);
 				hb.transform.SetParent(GameObject.Find("HealthSliders").transform);
 				hb.transform.position = Camera.main.WorldToScreenPoint (zombi.transform.position);
 				zombi.GetComponent<ZombieClass>().healthBar = hb;
