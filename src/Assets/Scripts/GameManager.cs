@@ -117,8 +117,8 @@ public class GameManager : MonoBehaviour {
 		SceneManager.LoadScene(1);
 	}
 
-	public void MermiHud(int ammo, int maxammo)
+	public void MermiHud(int clippedAmmo, int nonClippedAmmo)
 	{
-		ammoText.text = ammo.ToString() + " / " + maxammo.ToString();
+		ammoText.text = clippedAmmo.ToString() + " / " + nonClippedAmmo.ToString();
 	}
 }
