@@ -87,7 +87,7 @@ public class WeaponClass : MonoBehaviour
         }
     }
 
-    public void Shoot(Vector3 v3){
+    public void Shoot(Vector3 target){
         
         if(canShoot){
             if(clippedAmmo>0){
@@ -107,15 +107,15 @@ public class WeaponClass : MonoBehaviour
                 clippedAmmo--;
 
                 if(isShotgun){
-                    GameObject nt = Instantiate(bullet, transform.position, Quaternion.identity);
-                    nt.transform.LookAt(v3);
-                    Destroy(nt, 4);
-                    GameObject nt2 = Instantiate(bullet, transform.position, Quaternion.identity);
-                    nt2.transform.LookAt(new Vector3(v3.x,v3.y-Random.Range(0.5f, 1.5f),v3.z));
-                    Destroy(nt2, 4);
-                    GameObject nt3 = Instantiate(bullet, transform.position, Quaternion.identity);
-                    nt3.transform.LookAt(new Vector3(v3.x, v3.y+Random.Range(0.5f, 1.5f),v3.z));
-                    Destroy(nt3, 4);
+                    GameObject newBullet = Instantiate(bullet, transform.position, Quaternion.identity);
+                    newBullet.transform.LookAt(target);
+                    Destroy(newBullet, 4);
+                    GameObject newBullet2 = Instantiate(bullet, transform.position, Quaternion.identity);
+                    newBullet2.transform.LookAt(new Vector3(target.x,target.y-Random.Range(0.5f, 1.5f),target.z));
+                    Destroy(newBullet2, 4);
+                    GameObject newBullet3 = Instantiate(bullet, transform.position, Quaternion.identity);
+                    newBullet3.transform.LookAt(new Vector3(target.x, target.y+Random.Range(0.5f, 1.5f),target.z));
+                    Destroy(newBullet3, 4);
 
                     GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombi");
                     foreach(GameObject z in zombies){
@@ -136,9 +136,9 @@ public class WeaponClass : MonoBehaviour
                         }
                     }
                 }else{
-                    GameObject nt = Instantiate(bullet, transform.position, Quaternion.identity);
-                    nt.transform.LookAt(v3);
-                    Destroy(nt, 4);
+                    GameObject newBullet = Instantiate(bullet, transform.position, Quaternion.identity);
+                    newBullet.transform.LookAt(target);
+                    Destroy(newBullet, 4);
 
                     GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombi");
                     foreach(GameObject z in zombies){
