@@ -74,12 +74,12 @@ public class ZombieClass : MonoBehaviour
 
     public void Damage(float dmg){
         if(!dead){
-            GetComponent<ZombieClass>().health -= dmg;
-            if(GetComponent<ZombieClass>().health <= 0){
+            health -= dmg;
+            if(health <= 0){
                 GetComponent<Collider>().enabled = false;
-                GetComponent<ZombieClass>().dead = true;
-                GetComponent<ZombieClass>().transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
-                GetComponent<ZombieClass>().transform.GetChild(0).GetComponent<Animation>().enabled = false;
+                dead = true;
+                transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
+                transform.GetChild(0).GetComponent<Animation>().enabled = false;
 
                 gameManager.GetComponent<GameManager>().money += Mathf.CeilToInt(speed*10 + damage*100) + (gameManager.GetComponent<GameManager>().wave * 43);
 
